@@ -54,7 +54,7 @@ public class Game : MonoBehaviour {
             chat.CommitChat(enemyManager.NewEnemy.CurrentEnemy);
             // Only one level is gained per move. With 40 Point you gain a level, Health refills
             // and 5 Point remains.
-            if (Point > 35)
+            if (Point >= 35)
             {
                 Level++;
                 Health = 100;
@@ -128,6 +128,7 @@ public class Game : MonoBehaviour {
             {
                 StorryManager.current = 3;
             }
+            tmpStep = 0;
             Lose(1);
         }
         else
@@ -140,17 +141,18 @@ public class Game : MonoBehaviour {
             tmpStep = 0;
 
             // From 100 the boss falls on the third hit (65, 30, -5). The run then goes to story 5
-            // and mode 2.
+            // and mode 2, three levels up.
             if (Boss <= 0)
             {
                 Boss = 0;
                 Health = 100;
-                Level = Level + 3;
+                tmpInt = Level + 3;
                 Path = 0;
                 Blood = 100;
                 mode = 2;
                 StorryManager.current = 5;
                 Lose(2);
+                Level = tmpInt;
             }
         }
         NextMove(tmpStep);

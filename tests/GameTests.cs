@@ -298,6 +298,7 @@ public class GameTests
     public void BossFallsOnTheThirdHitIntoModeTwo()
     {
         Game game = StartGame(1);
+        Game.Level = 2;
         game.enemyManager.NewEnemy.CurrentEnemy = Enemy.EnemyType.Boss;
         Host.Send("btnKill");
         Host.Send("btnKill");
@@ -307,6 +308,7 @@ public class GameTests
         Assert.Equal("story", Scene);
         Assert.Equal(5, StorryManager.current);
         Assert.Equal(2, Game.mode);
+        Assert.Equal(5, Game.Level);
         Host.Send("btnNext");
         Assert.Equal("Game", Scene);
     }
