@@ -15,52 +15,52 @@ public class StorryManager : MonoBehaviour
 	private bool isStart = true;
 	//initialization
 	void Start (){
-		Story intro = new Story ();
-		intro.pic = new string[]{"YoungKnight","sword","playerStory"};
-		intro.text =new string[]{"","",""};
-		intro.text[0] = "Your village is under attack by the\nenemies. but none in the village is\npowerful enough to stop them, so you\ndecide to take the greatest risk and\nuse the evil sword to protect your\nloved ones.";
-		intro.text[1] = "Bloody Blade was the greatest sword \nfound by man, and nobody knows \nwho created it, except that it has evil \nand hatred imbued in its blade. \nLegends has it that he who bears \nBloody Blade can eliminate whole \narmies, but will be consumed by the \nhatred inside it.";
-		intro.text[2] = "This legendary sword was half buried \nin a rock in the middle of the village, \nbut none dared to wield it because of \nthe evil aura it gave and the horrible \nnightmares it would give to those who\ncome close to it. However, with your\nvillage in peril of being destroyed, you\ndecide to risk your all in order to \nprotect it by wielding this horrifying \nweapon.";
+		Story story = new Story ();
+		story.pic = new string[]{"YoungKnight","sword","playerStory"};
+		story.text =new string[]{"","",""};
+		story.text[0] = "Your village is under attack by the\nenemies. but none in the village is\npowerful enough to stop them, so you\ndecide to take the greatest risk and\nuse the evil sword to protect your\nloved ones.";
+		story.text[1] = "Bloody Blade was the greatest sword \nfound by man, and nobody knows \nwho created it, except that it has evil \nand hatred imbued in its blade. \nLegends has it that he who bears \nBloody Blade can eliminate whole \narmies, but will be consumed by the \nhatred inside it.";
+		story.text[2] = "This legendary sword was half buried \nin a rock in the middle of the village, \nbut none dared to wield it because of \nthe evil aura it gave and the horrible \nnightmares it would give to those who\ncome close to it. However, with your\nvillage in peril of being destroyed, you\ndecide to risk your all in order to \nprotect it by wielding this horrifying \nweapon.";
 		// The slot order is what current selects and what Update checks. Slots 1, 3, 4 and 6 are
 		// the endings that unlock.
 		stories = new Story[7];
-		stories[0] = intro;
+		stories[0] = story;
 		
-		intro = new Story ();
-		intro.pic = new string[]{"Grave"};
-		intro.text = new string[]{"You die a hero after saving the \nvillage. but Bloody Blade drained all \nof your blood by its insatiable blood\nthirst."};
-		stories[1] = intro;
+		story = new Story ();
+		story.pic = new string[]{"Grave"};
+		story.text = new string[]{"You die a hero after saving the \nvillage. but Bloody Blade drained all \nof your blood by its insatiable blood\nthirst."};
+		stories[1] = story;
 		
-		intro = new Story ();
-		intro.pic = new string[]{"YoungKnight"};
-		intro.text = new string[]{"Your are just killer you not worth to win"};
-		stories[2] = intro;
+		story = new Story ();
+		story.pic = new string[]{"YoungKnight"};
+		story.text = new string[]{"Your are just killer you not worth to win"};
+		stories[2] = story;
 		
-		intro = new Story ();
-		intro.pic = new string[]{"Evil"};
-		intro.text = new string[]{"You feel great every time you kill a\nperson and you become enslaved by \nBloody Blade, killing every last one of \nyour beloved ones and seeking to \ndestroy all humanity."};
-		stories[3] = intro;
+		story = new Story ();
+		story.pic = new string[]{"Evil"};
+		story.text = new string[]{"You feel great every time you kill a\nperson and you become enslaved by \nBloody Blade, killing every last one of \nyour beloved ones and seeking to \ndestroy all humanity."};
+		stories[3] = story;
 		
-		intro = new Story ();
-		intro.pic = new string[]{"YoungKnight"};
-		intro.text = new string[]{"You saved your village and sealed \nBloody Blade, everyone celebrates for \nyour heroic victory and you become \nthe village leader."};
-		stories[4] = intro;
+		story = new Story ();
+		story.pic = new string[]{"YoungKnight"};
+		story.text = new string[]{"You saved your village and sealed \nBloody Blade, everyone celebrates for \nyour heroic victory and you become \nthe village leader."};
+		stories[4] = story;
 		
-		intro = new Story ();
-		intro.pic = new string[]{"YoungKnight"};
-		intro.text = new string[]{"Hurry, you must return Bloody Blade \nto its rock before it consumes you or \nworse..."};
-		stories[5] = intro;
+		story = new Story ();
+		story.pic = new string[]{"YoungKnight"};
+		story.text = new string[]{"Hurry, you must return Bloody Blade \nto its rock before it consumes you or \nworse..."};
+		stories[5] = story;
 		
-		intro = new Story ();
-		intro.pic = new string[]{"Loser"};
-		intro.text = new string[]{"You die and all of the villagers were \nkilled"};
-		stories[6] = intro;
+		story = new Story ();
+		story.pic = new string[]{"Loser"};
+		story.text = new string[]{"You die and all of the villagers were \nkilled"};
+		stories[6] = story;
 	}
 
 	void NewStory(string Name)
 	{
-		Unlock off = (Unlock)Instantiate(Resources.Load("Open", typeof(Unlock)));
-		off.txtCommit(Name);//show message to player
+		Unlock notice = (Unlock)Instantiate(Resources.Load("Open", typeof(Unlock)));
+		notice.txtCommit(Name);//show message to player
 	}
 
 	//update story
@@ -95,10 +95,10 @@ public class StorryManager : MonoBehaviour
 	//next story
 	public void btnNext()
 	{
-		Story i = stories [current];
-		if (i.current < i.Length - 1) {
-			i.current++;//if this is not the last text of the story go to the next text
-			CommintStory(i);
+		Story story = stories [current];
+		if (story.current < story.Length - 1) {
+			story.current++;//if this is not the last text of the story go to the next text
+			CommintStory(story);
 		} else {
 			// Mode 3 always returns to the story board. Otherwise scenes 0 and 5 lead into play,
 			// and the rest go to the main menu.
