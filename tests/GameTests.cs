@@ -228,7 +228,7 @@ public class GameTests
         Game.Level = 3;
         Game.Path = 55;
         Game.Blood = 7;
-        Host.Wait(0.1f);
+        Host.Wait(Host.DeltaTime);
         Assert.Equal(new[] { "42%", "3", "55%", "7%" },
                      new[] { Shown("txtHealth"), Shown("txtLevel"), Shown("txtPath"), Shown("txtBlood") });
     }
